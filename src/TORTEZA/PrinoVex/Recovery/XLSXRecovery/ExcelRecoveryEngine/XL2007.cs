@@ -271,6 +271,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 				if (Info.Exists)
 				{
 					arrWorksheets = Info.GetFiles("*.xml");
+					Array.Sort(arrWorksheets, (x, y) => string.CompareOrdinal(x.Name, y.Name));
 					m_intSheetCnt = arrWorksheets.Length;
 					p_arrDataTables = new System.Data.DataTable[m_intSheetCnt];
 
@@ -1388,6 +1389,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 				if (sheetDir.Exists)
 				{
 					arrWorksheets = sheetDir.GetFiles("*.xml");
+					Array.Sort(arrWorksheets, (x, y) => string.CompareOrdinal(x.Name, y.Name));
 					intSheetCount = m_intSheetCnt = arrWorksheets.Length;
 
 					intWritenSheets = p_objWorkBook.Sheets.Count;
