@@ -1808,7 +1808,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 							objReader.Read();
 							if (objReader.Name == "t")
 							{
-								strSharedStr = strSharedStr + " " + objReader.ReadElementContentAsString();
+								strSharedStr = strSharedStr + objReader.ReadElementContentAsString();
 							}
 						}
 						while (objReader.Name != "si");
