@@ -40,21 +40,16 @@ namespace XLSXRecovery.Tests
             return tables;
         }
 
-        static byte[] Part(string p_strName, string p_strText)
-        {
-            return Workbook.Entry(p_strName, p_strText);
-        }
-
         [Fact]
         public void LoadShowsEachSheetUnderItsOwnNameWithSharedStringsResolved()
         {
             // The sheets are stored out of order; the chart's series refers to Budget alone.
             string strXlsx = Workbook.Save(m_strFolder,
-                Part("xl/workbook.xml", Workbook.SheetNames),
-                Part("xl/sharedStrings.xml", SharedStrings),
-                Part("xl/worksheets/sheet2.xml", Workbook.Sheet(Notes)),
-                Part("xl/worksheets/sheet1.xml", Workbook.Sheet(Budget)),
-                Part("xl/charts/chart1.xml", "<c:chartSpace xmlns:c=\"urn:c\"><c:ser><c:f>Budget!$B$2:$B$2</c:f></c:ser></c:chartSpace>"));
+                Workbook.Entry("xl/workbook.xml", Workbook.SheetNames),
+                Workbook.Entry("xl/sharedStrings.xml", SharedStrings),
+                Workbook.Entry("xl/worksheets/sheet2.xml", Workbook.Sheet(Notes)),
+                Workbook.Entry("xl/worksheets/sheet1.xml", Workbook.Sheet(Budget)),
+                Workbook.Entry("xl/charts/chart1.xml", "<c:chartSpace xmlns:c=\"urn:c\"><c:ser><c:f>Budget!$B$2:$B$2</c:f></c:ser></c:chartSpace>"));
 
             Dictionary<string, bool> sheetNames;
             DataTable[] tables = Read(strXlsx, out sheetNames);
@@ -71,12 +66,12 @@ namespace XLSXRecovery.Tests
         [Fact]
         public void JunkBetweenEntriesAndACutOffTailLeaveTheGoodPartsReadable()
         {
-            byte[] lastSheet = Part("xl/worksheets/sheet2.xml", Workbook.Sheet(Notes));
+            byte[] lastSheet = Workbook.Entry("xl/worksheets/sheet2.xml", Workbook.Sheet(Notes));
             string strXlsx = Workbook.Save(m_strFolder,
-                Part("xl/workbook.xml", Workbook.SheetNames),
+                Workbook.Entry("xl/workbook.xml", Workbook.SheetNames),
                 Encoding.ASCII.GetBytes("garbage bytes that no zip entry starts with"),
-                Part("xl/sharedStrings.xml", SharedStrings),
-                Part("xl/worksheets/sheet1.xml", Workbook.Sheet(Budget)),
+                Workbook.Entry("xl/sharedStrings.xml", SharedStrings),
+                Workbook.Entry("xl/worksheets/sheet1.xml", Workbook.Sheet(Budget)),
                 lastSheet.Take(lastSheet.Length / 2).ToArray());
 
             Dictionary<string, bool> sheetNames;
@@ -91,7 +86,7 @@ namespace XLSXRecovery.Tests
         public void AnEntryNameThatClimbsOutOfTheTempFolderIsNotWrittenOutsideIt()
         {
             string strXlsx = Workbook.Save(m_strFolder,
-                Part("xl/media/..\\..\\..\\escaped.xml", "<x>outside</x>"));
+                Workbook.Entry("xl/media/..\\..\\..\\escaped.xml", "<x>outside</x>"));
 
             Dictionary<string, bool> sheetNames;
             Read(strXlsx, out sheetNames);
@@ -106,8 +101,8 @@ namespace XLSXRecovery.Tests
             for (int i = 1; i <= 600; i++)
                 rows.Append("<row r=\"" + i + "\"><c r=\"A" + i + "\"><v>" + i + "</v></c></row>");
             string strXlsx = Workbook.Save(m_strFolder,
-                Part("xl/workbook.xml", Workbook.SheetNames),
-                Part("xl/worksheets/sheet1.xml", Workbook.Sheet(rows.ToString())));
+                Workbook.Entry("xl/workbook.xml", Workbook.SheetNames),
+                Workbook.Entry("xl/worksheets/sheet1.xml", Workbook.Sheet(rows.ToString())));
 
             Dictionary<string, bool> sheetNames;
             DataTable[] tables = Read(strXlsx, out sheetNames);
@@ -120,8 +115,8 @@ namespace XLSXRecovery.Tests
         public void ATwoLetterColumnLandsInItsColumn()
         {
             string strXlsx = Workbook.Save(m_strFolder,
-                Part("xl/workbook.xml", Workbook.SheetNames),
-                Part("xl/worksheets/sheet1.xml", Workbook.Sheet("<row r=\"1\"><c r=\"AB1\"><v>28</v></c></row>")));
+                Workbook.Entry("xl/workbook.xml", Workbook.SheetNames),
+                Workbook.Entry("xl/worksheets/sheet1.xml", Workbook.Sheet("<row r=\"1\"><c r=\"AB1\"><v>28</v></c></row>")));
 
             Dictionary<string, bool> sheetNames;
             DataTable[] tables = Read(strXlsx, out sheetNames);

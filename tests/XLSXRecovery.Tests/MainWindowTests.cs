@@ -101,9 +101,14 @@ namespace XLSXRecovery.Tests
                 throw new Exception("The main window failed", error);
         }
 
+        static ToolStripItem Button(FrmMain p_frm, string p_strButton)
+        {
+            return ((ToolStrip)p_frm.Controls.Find("toolStrip", true)[0]).Items[p_strButton];
+        }
+
         static void Click(FrmMain p_frm, string p_strButton)
         {
-            ((ToolStrip)p_frm.Controls.Find("toolStrip", true)[0]).Items[p_strButton].PerformClick();
+            Button(p_frm, p_strButton).PerformClick();
             Application.DoEvents();
         }
 
@@ -152,7 +157,7 @@ namespace XLSXRecovery.Tests
                 Assert.Equal("ABCDEFGH", string.Concat(grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText)));
                 Assert.Equal(16, grid.Rows.Count);
                 Assert.Equal("15", grid.Rows[14].HeaderCell.Value);
-                Assert.False(((ToolStrip)frm.Controls.Find("toolStrip", true)[0]).Items["toolStripBtn_Export"].Enabled);
+                Assert.False(Button(frm, "toolStripBtn_Export").Enabled);
                 Assert.True(Directory.Exists(FrmMain.m_strTempPath));
             });
             Assert.Contains(m_lstShown, m => m.Contains("Microsoft Office 2007 or later"));
@@ -179,7 +184,7 @@ namespace XLSXRecovery.Tests
                 Assert.Equal("Item", budget.Rows[0].Cells[0].Value);
                 Assert.Equal("42", budget.Rows[0].Cells[1].Value);
                 Assert.Equal("16", budget.Rows[15].HeaderCell.Value);
-                Assert.True(((ToolStrip)frm.Controls.Find("toolStrip", true)[0]).Items["toolStripBtn_Export"].Enabled);
+                Assert.True(Button(frm, "toolStripBtn_Export").Enabled);
 
                 int intCharts = m_lstShown.Count(m => m == Messages.SHEET_CONTAINS_CHART);
                 Tabs(frm).SelectedIndex = 1;
