@@ -133,12 +133,12 @@ namespace XLSXRecovery.Tests
             Assert.True(p_done());
         }
 
-        void Load(FrmMain p_frm)
+        void Load(FrmMain p_frm, int p_intValue = 42)
         {
             m_queFiles.Enqueue(Workbook.Save(m_strFolder,
                 Workbook.Entry("xl/workbook.xml", Workbook.SheetNames),
                 Workbook.Entry("xl/sharedStrings.xml", "<sst><si><t>Item</t></si></sst>"),
-                Workbook.Entry("xl/worksheets/sheet1.xml", Workbook.Sheet("<row r=\"1\"><c r=\"A1\" t=\"s\"><v>0</v></c><c r=\"B1\"><v>42</v></c></row>")),
+                Workbook.Entry("xl/worksheets/sheet1.xml", Workbook.Sheet("<row r=\"1\"><c r=\"A1\" t=\"s\"><v>0</v></c><c r=\"B1\"><v>" + p_intValue + "</v></c></row>")),
                 Workbook.Entry("xl/worksheets/sheet2.xml", Workbook.Sheet("<row r=\"2\"><c r=\"A2\"><v>7</v></c></row>")),
                 Workbook.Entry("xl/charts/chart1.xml", "<c:chartSpace xmlns:c=\"urn:c\"><c:f>Budget!$B$1:$B$1</c:f></c:chartSpace>")));
             Click(p_frm, "toolStripBtn_Load");
@@ -190,7 +190,18 @@ namespace XLSXRecovery.Tests
                 Tabs(frm).SelectedIndex = 1;
                 Application.DoEvents();
                 Assert.Equal(intCharts, m_lstShown.Count(m => m == Messages.SHEET_CONTAINS_CHART));
-                Assert.Equal("7", Grid(Tabs(frm).TabPages[1]).Rows[1].Cells[0].Value);
+                DataGridView notes = Grid(Tabs(frm).TabPages[1]);
+                Assert.Equal("7", notes.Rows[1].Cells[0].Value);
+
+                // Load again while a later tab is chosen and its grid has the focus.
+                notes.Focus();
+                notes.CurrentCell = notes.Rows[1].Cells[0];
+                Application.DoEvents();
+                m_lstShown.Clear();
+                Load(frm, 43);
+                Assert.Equal(new[] { Messages.SCAN_COMPLETE, Messages.SHEET_CONTAINS_CHART }, m_lstShown);
+                Assert.Equal(new[] { "Budget", "Notes" }, Tabs(frm).TabPages.Cast<TabPage>().Select(p => p.Text));
+                Assert.Equal("43", Grid(Tabs(frm).TabPages[0]).Rows[0].Cells[1].Value);
             });
         }
 

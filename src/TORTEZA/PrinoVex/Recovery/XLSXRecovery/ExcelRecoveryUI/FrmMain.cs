@@ -378,7 +378,10 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryUI
                         m_objFrmPrg.Text = "Reading";
                         m_blReading = true;
                         // Tabs are cleared before the read starts, so a failed read leaves no tabs
-                        // from the previous file on screen.
+                        // from the previous file on screen. The focus leaves their grids first, and
+                        // the old sheet names go, so no old tab's chart notice shows while they are cleared.
+                        tabControl.Focus();
+                        m_dicSheetNames = null;
                         tabControl.TabPages.Clear();
                         m_objFrmPrg.Show();
                         m_objBackGrnWrk.RunWorkerAsync();
