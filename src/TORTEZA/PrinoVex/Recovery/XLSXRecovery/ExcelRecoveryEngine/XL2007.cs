@@ -283,6 +283,8 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 						strColumnPrefix = string.Empty;
 						p_arrDataTables[iArrayIndex] = new System.Data.DataTable();
 						WorksheetXmlReader = new XmlTextReader(fileinfo.FullName);
+						//each part of the workbook is read with no resolver, so no DTD or external entity it names is fetched
+						WorksheetXmlReader.XmlResolver = null;
 						while (WorksheetXmlReader.Read())
 						{
 							try
@@ -422,6 +424,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 						foreach (FileInfo fileinfo in arrChartFiles)
 						{
 							objReader = new XmlTextReader(fileinfo.FullName);
+							objReader.XmlResolver = null;
 							while (objReader.Read())
 							{
 								try
@@ -517,6 +520,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 				m_LstDefinedNames.Clear();
 
 				objReader = new XmlTextReader(p_strWorkBookXmlPath);
+				objReader.XmlResolver = null;
 
 				while (objReader.Read())
 				{
@@ -586,6 +590,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 				if (File.Exists(p_strDrawingRelsPath))
 				{
 					objReader = new XmlTextReader(p_strDrawingRelsPath);
+					objReader.XmlResolver = null;
 					if (m_LstCharts == null)
 						m_LstCharts = new List<KeyValuePair<int, string>>();
 					if (m_LstImages == null)
@@ -724,6 +729,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 							strCatOrient = string.Empty;
 
 							objReader = new XmlTextReader(m_LstCharts[intLoop].Value);
+							objReader.XmlResolver = null;
 							XlChartType typeChart = XlChartType.xlStockHLC;
 							try
 							{
@@ -1311,6 +1317,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 						ListObject objRecListObject;
 
 						XmlTextReader objReader = new XmlTextReader(strFile);
+						objReader.XmlResolver = null;
 						try
 						{
 							while (objReader.Read())
@@ -1410,6 +1417,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 						}
 
 						WorksheetXmlReader = new XmlTextReader(arrWorksheet.FullName);
+						WorksheetXmlReader.XmlResolver = null;
 						try
 						{
 							//assign name to sheet;
@@ -1730,6 +1738,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 			try
 			{
 				XmlTextReader objReader = new XmlTextReader(p_strRelsFilePath);
+				objReader.XmlResolver = null;
 				m_dicIdTargetRels.Clear();
 
 				while (objReader.Read())
@@ -1761,6 +1770,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 		private void ReadSheet_Xml_RelsFile(ref string p_strRelsPath)
 		{
 			XmlTextReader objReader = new XmlTextReader(p_strRelsPath);
+			objReader.XmlResolver = null;
 
 			try
 			{
@@ -1797,6 +1807,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 				m_dicSharedStrings.Clear();
 
 				objReader = new XmlTextReader(p_strSharedStrFilePath);
+				objReader.XmlResolver = null;
 
 				while (objReader.Read())
 				{
