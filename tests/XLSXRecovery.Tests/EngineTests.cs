@@ -64,6 +64,27 @@ namespace XLSXRecovery.Tests
         }
 
         [Fact]
+        public void EachSheetFileGoesUnderTheSheetThatTheRelationshipsGiveIt()
+        {
+            // Budget's cells are in sheet2.xml and Notes' in sheet1.xml.
+            string strXlsx = Workbook.Save(m_strFolder,
+                Workbook.Entry("xl/_rels/workbook.xml.rels", "<Relationships><Relationship Id=\"rId1\" Target=\"worksheets/sheet1.xml\"/>"
+                                                            + "<Relationship Id=\"rId2\" Target=\"worksheets/sheet2.xml\"/></Relationships>"),
+                Workbook.Entry("xl/workbook.xml", "<workbook xmlns:r=\"urn:r\"><sheets><sheet name=\"Budget\" sheetId=\"1\" r:id=\"rId2\"/>"
+                                                + "<sheet name=\"Notes\" sheetId=\"2\" r:id=\"rId1\"/></sheets></workbook>"),
+                Workbook.Entry("xl/sharedStrings.xml", SharedStrings),
+                Workbook.Entry("xl/worksheets/sheet1.xml", Workbook.Sheet(Notes)),
+                Workbook.Entry("xl/worksheets/sheet2.xml", Workbook.Sheet(Budget)));
+
+            Dictionary<string, bool> sheetNames;
+            DataTable[] tables = Read(strXlsx, out sheetNames);
+
+            Assert.Equal(new[] { "Budget", "Notes" }, sheetNames.Keys.ToArray());
+            Assert.Equal(new[] { "Item", "Cost" }, tables[0].Rows[0].ItemArray);
+            Assert.Equal("Remember the milk", tables[1].Rows[0][0]);
+        }
+
+        [Fact]
         public void JunkBetweenEntriesAndACutOffTailLeaveTheGoodPartsReadable()
         {
             byte[] lastSheet = Workbook.Entry("xl/worksheets/sheet2.xml", Workbook.Sheet(Notes));

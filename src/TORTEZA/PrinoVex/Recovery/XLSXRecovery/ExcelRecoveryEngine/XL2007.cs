@@ -31,6 +31,8 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 		private Dictionary<string, string> m_dicSharedStrings;
 		private Dictionary<string, string> m_dicSheetRels;
 		private List<string> m_strLstSheetNames;
+		//the worksheet file of each sheet, in the order of m_strLstSheetNames
+		private List<string> m_strLstSheetPaths;
 		private Dictionary<string, string> m_dicSheetNmId;
 
 
@@ -77,6 +79,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 
 			m_dicIdTargetRels = new Dictionary<string, string>();
 			m_dicSharedStrings = new Dictionary<string, string>();
+			m_strLstSheetPaths = new List<string>();
 		} 
 		#endregion
 
@@ -271,7 +274,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 				if (Info.Exists)
 				{
 					arrWorksheets = Info.GetFiles("*.xml");
-					Array.Sort(arrWorksheets, (x, y) => string.CompareOrdinal(x.Name, y.Name));
+					Array.Sort(arrWorksheets, CompareWorksheetFiles);
 					m_intSheetCnt = arrWorksheets.Length;
 					p_arrDataTables = new System.Data.DataTable[m_intSheetCnt];
 
@@ -460,6 +463,24 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 		}
 
 		/// <summary>
+		/// Orders the worksheet files as workbook.xml lists their sheets, through the workbook's relationships;
+		/// files that no sheet refers to come after them, in name order.
+		/// </summary>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		private int CompareWorksheetFiles(FileInfo p_objFile1, FileInfo p_objFile2)
+		{
+			int intPos1 = m_strLstSheetPaths.IndexOf(m_strTempPath + "\\xl\\worksheets\\" + p_objFile1.Name);
+			int intPos2 = m_strLstSheetPaths.IndexOf(m_strTempPath + "\\xl\\worksheets\\" + p_objFile2.Name);
+			if (intPos1 < 0)
+				intPos1 = int.MaxValue;
+			if (intPos2 < 0)
+				intPos2 = int.MaxValue;
+			if (intPos1 != intPos2)
+				return intPos1.CompareTo(intPos2);
+			return string.CompareOrdinal(p_objFile1.Name, p_objFile2.Name);
+		}
+
+		/// <summary>
 		/// This functon the gets the alphabetic string column no and return the
 		/// integer number in excel column format.
 		/// </summary>
@@ -513,6 +534,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 					m_strLstSheetNames = new List<string>();
 
 				m_strLstSheetNames.Clear();
+				m_strLstSheetPaths.Clear();
 				
 				if (m_LstDefinedNames == null)
 					m_LstDefinedNames = new List<m_structDefinedName>();
@@ -529,6 +551,9 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 						strSheetName = objReader.GetAttribute("name");
 						m_strLstSheetNames.Add(strSheetName);
 						m_dicSheetNmId.Add(strSheetName,objReader.GetAttribute("sheetId"));
+						string strSheetPath;
+						m_dicIdTargetRels.TryGetValue(objReader.GetAttribute("r:id") ?? string.Empty, out strSheetPath);
+						m_strLstSheetPaths.Add(strSheetPath);
 					}
 
 					if ((objReader.Name == "definedName") && (objReader.NodeType != XmlNodeType.EndElement))
@@ -1396,7 +1421,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 				if (sheetDir.Exists)
 				{
 					arrWorksheets = sheetDir.GetFiles("*.xml");
-					Array.Sort(arrWorksheets, (x, y) => string.CompareOrdinal(x.Name, y.Name));
+					Array.Sort(arrWorksheets, CompareWorksheetFiles);
 					intSheetCount = m_intSheetCnt = arrWorksheets.Length;
 
 					intWritenSheets = p_objWorkBook.Sheets.Count;
