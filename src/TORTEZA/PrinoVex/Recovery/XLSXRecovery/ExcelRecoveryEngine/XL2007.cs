@@ -550,7 +550,8 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 					{
 						strSheetName = objReader.GetAttribute("name");
 						m_strLstSheetNames.Add(strSheetName);
-						m_dicSheetNmId.Add(strSheetName,objReader.GetAttribute("sheetId"));
+						//the sheet's place among the sheets, which is its index in the rebuilt workbook; its sheetId need not be
+						m_dicSheetNmId.Add(strSheetName, m_strLstSheetNames.Count.ToString());
 						string strSheetPath;
 						m_dicIdTargetRels.TryGetValue(objReader.GetAttribute("r:id") ?? string.Empty, out strSheetPath);
 						m_strLstSheetPaths.Add(strSheetPath);
