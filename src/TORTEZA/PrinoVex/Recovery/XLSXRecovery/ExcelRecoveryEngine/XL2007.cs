@@ -724,6 +724,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 							bool bIntChart = true;
 
 							strTemp = string.Empty;
+							objOfficeDestWorkSheet = null;
 							strChartName = string.Empty;
 							strBarDirVal = string.Empty;
 							strGrpVal = string.Empty;
