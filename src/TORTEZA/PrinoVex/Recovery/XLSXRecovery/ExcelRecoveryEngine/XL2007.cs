@@ -825,14 +825,14 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 														
 													if (objRange1.Column < objRange2.Column)
 													{
-														strTemp = strTemp.Remove(0, (strTemp.Length - objRange2.Column.ToString().Length));
-														strTemp = strRangeTwo.Substring(0, strRangeTwo.Length - objRange1.Column.ToString().Length) + strTemp;
+														strTemp = strTemp.Remove(0, (strTemp.Length - objRange2.Row.ToString().Length));
+														strTemp = strRangeTwo.Substring(0, strRangeTwo.Length - objRange1.Row.ToString().Length) + strTemp;
 													}
 
 													if (objRange1.Row < objRange2.Row)
 													{
 														strTemp = strTemp.Remove(strTemp.Length - objRange2.Row.ToString().Length);
-														strTemp = strTemp + (strRangeTwo.Substring(strRangeTwo.Length - objRange1.Column.ToString().Length));
+														strTemp = strTemp + (strRangeTwo.Substring(strRangeTwo.Length - objRange1.Row.ToString().Length));
 													}
 
 													
