@@ -16,7 +16,8 @@ namespace Microsoft.Office.Interop.Excel
     {
         xl3DArea, xl3DAreaStacked, xl3DAreaStacked100, xl3DBarClustered, xl3DBarStacked, xl3DBarStacked100,
         xl3DColumn, xl3DColumnClustered, xl3DColumnStacked, xl3DColumnStacked100, xl3DLine, xl3DPie,
-        xl3DPieExploded, xlArea, xlAreaStacked, xlAreaStacked100, xlBarOfPie, xlBubble, xlBubble3DEffect,
+        xl3DPieExploded, xlArea, xlAreaStacked, xlAreaStacked100, xlBarClustered, xlBarOfPie, xlBarStacked,
+        xlBarStacked100, xlBubble, xlBubble3DEffect,
         xlColumnClustered, xlColumnStacked, xlColumnStacked100, xlConeBarClustered, xlConeBarStacked,
         xlConeBarStacked100, xlConeCol, xlConeColClustered, xlConeColStacked, xlConeColStacked100,
         xlCylinderBarClustered, xlCylinderBarStacked, xlCylinderBarStacked100, xlCylinderCol,

@@ -1134,11 +1134,11 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 					else if (p_strBarDirVal == "col" && p_strGrpVal == "percentStacked")
 						TypeChart = XlChartType.xlColumnStacked100;
 					else if (p_strBarDirVal == "bar" && p_strGrpVal == "clustered")
-						TypeChart = XlChartType.xlConeBarClustered;
+						TypeChart = XlChartType.xlBarClustered;
 					else if (p_strBarDirVal == "bar" && p_strGrpVal == "stacked")
-						TypeChart = XlChartType.xlConeBarStacked;
+						TypeChart = XlChartType.xlBarStacked;
 					else if (p_strBarDirVal == "bar" && p_strGrpVal == "percentStacked")
-						TypeChart = XlChartType.xlConeBarStacked100;
+						TypeChart = XlChartType.xlBarStacked100;
 				}
 				if (p_strChartName == "c:bar3DChart")
 				{
