@@ -1483,7 +1483,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 													strFormula = "{=" + strFormula + "}";
 													p_objWorkSheet.get_Range(strRangeRef, m_objMissing).FormulaR1C1 = strFormula;
 												}
-												if (strFType != null && strFType == "dataTable")
+												else if (strFType != null && strFType == "dataTable")
 												{
 													string StrRange = WorksheetXmlReader.GetAttribute("ref");
 													string strRange1 = WorksheetXmlReader.GetAttribute("r1");
