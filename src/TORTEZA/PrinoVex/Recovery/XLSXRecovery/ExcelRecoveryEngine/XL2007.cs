@@ -1738,7 +1738,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 						string[] strRangeArr = kVPair.Key.Split(':');
 						string strInitCell = strRangeArr[0];
 						string strLastCell = strRangeArr[1];
-						p_objWorkSheet.get_Range(strInitCell, strLastCell).FormulaR1C1 = kVPair.Value;
+						p_objWorkSheet.get_Range(strInitCell, strLastCell).Formula = kVPair.Value;
 					}
 					else
 						p_objWorkSheet.get_Range(kVPair.Key, m_objMissing).Formula = kVPair.Value;
