@@ -573,13 +573,13 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 								strActualName = strActualName.Replace(strSheetName, "");
 								string[] strLstDefNames = strActualName.Split(':');
 								strLstDefNames[0] = strLstDefNames[0].Replace("$", "");
-								strLstDefNames[1] = strLstDefNames[1].Replace("$", "");
+								strLstDefNames[strLstDefNames.Length - 1] = strLstDefNames[strLstDefNames.Length - 1].Replace("$", "");
 
 								m_structDefinedName structDef = new m_structDefinedName();
 								structDef.SheetName = strSheetName;
 								structDef.Name = strDefinedName;
 								structDef.Cell1 = strLstDefNames[0];
-								structDef.Cell2 = strLstDefNames[1];
+								structDef.Cell2 = strLstDefNames[strLstDefNames.Length - 1];
 
 								m_LstDefinedNames.Add(structDef);
 							}
