@@ -576,7 +576,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 								strLstDefNames[strLstDefNames.Length - 1] = strLstDefNames[strLstDefNames.Length - 1].Replace("$", "");
 
 								m_structDefinedName structDef = new m_structDefinedName();
-								structDef.SheetName = strSheetName;
+								structDef.SheetName = strSheetName.Replace("'", "");
 								structDef.Name = strDefinedName;
 								structDef.Cell1 = strLstDefNames[0];
 								structDef.Cell2 = strLstDefNames[strLstDefNames.Length - 1];
