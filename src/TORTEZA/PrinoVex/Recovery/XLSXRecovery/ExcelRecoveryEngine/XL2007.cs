@@ -437,7 +437,10 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 										strTemp = objReader.ReadElementContentAsString();
 										strTemp = strTemp.Remove(strTemp.IndexOf('!'));
 										if (strTemp == p_strSheetName)
+										{
+											objReader.Close();
 											return true;
+										}
 										else
 											break;
 									}
@@ -448,6 +451,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 									m_objLogFile.Error(e.StackTrace);
 								}
 							}
+							objReader.Close();
 						}
 					}
 				}
@@ -592,9 +596,13 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 
 
 				}
+				objReader.Close();
 			}
 			catch (Exception)
-			{ }
+			{
+				if (objReader != null)
+					objReader.Close();
+			}
 		}
 
 		/// <summary>
@@ -1780,6 +1788,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 						m_dicIdTargetRels.Add(strId, strTargetPath);
 					}
 				}
+				objReader.Close();
 			}
 			catch (Exception e)
 			{
