@@ -206,6 +206,24 @@ namespace XLSXRecovery.Tests
         }
 
         [Fact]
+        public void LoadOfAFileWithNoSheetsSaysSoAndLeavesExportOff()
+        {
+            WithMainWindow(frm =>
+            {
+                Load(frm);
+                m_lstShown.Clear();
+                string strBroken = Path.Combine(m_strFolder, "Broken.xlsx");
+                File.WriteAllText(strBroken, "not a workbook");
+                m_queFiles.Enqueue(strBroken);
+                Click(frm, "toolStripBtn_Load");
+                WaitFor(() => m_lstShown.Count > 0);
+                Assert.Equal(new[] { Messages.SCAN_FAILED }, m_lstShown);
+                Assert.False(Button(frm, "toolStripBtn_Export").Enabled);
+                Assert.Empty(Tabs(frm).TabPages);
+            });
+        }
+
+        [Fact]
         public void ExportInTheDemoAsksForTheFullVersion()
         {
             WithMainWindow(frm =>

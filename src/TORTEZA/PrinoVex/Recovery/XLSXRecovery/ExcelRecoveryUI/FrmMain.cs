@@ -419,15 +419,15 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryUI
                 {
                     m_arrDataTables = null;
                 }
-                // Errors here are logged and swallowed, so the completed handler still runs and
-                // m_arrDataTables may be null; its Length check then throws inside that handler's
-                // own catch.
+                // An error here is logged and handed on to the completed handler in e.Error;
+                // m_arrDataTables stays null when the engine finds no sheets.
                 m_objIExcel.GetDataToDisplay(out m_arrDataTables, ref m_dicSheetNames);
             }
             catch (Exception ex)
             {
                 m_objLogFile.Error(ex.Message);
                 m_objLogFile.Error(ex.StackTrace);
+                throw;
             }
         }
 
@@ -442,6 +442,14 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryUI
                 m_objFrmPrg.Dispose();
                 if (m_blReading)
                 {
+                    // A read that failed or found no sheets says so, and leaves Export off.
+                    if (e.Error != null || m_arrDataTables == null)
+                    {
+                        toolStripBtn_Export.Enabled = false;
+                        Util.ShowAlert(ConfigurationManager.Brand, ConfigurationManager.Title,
+                            Messages.SCAN_FAILED, Choice.OK, IconType.ERROR);
+                        return;
+                    }
                     Util.ShowAlert(ConfigurationManager.Brand, ConfigurationManager.Title,
                         Messages.SCAN_COMPLETE, Choice.OK, IconType.INFORMATION);
                     toolStripBtn_Export.Enabled = true;
