@@ -458,6 +458,11 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryUI
                         PreviewSheets(ref m_arrDataTables, ref m_dicSheetNames);
                     }
                 }
+                else if (e.Error != null)
+                {
+                    Util.ShowAlert(ConfigurationManager.Brand, ConfigurationManager.Title,
+                                    Messages.SAVE_FAILED, Choice.OK, IconType.ERROR);
+                }
                 else
                 {
                     Util.ShowAlert(ConfigurationManager.Brand, ConfigurationManager.Title,
@@ -708,6 +713,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryUI
             {
                 m_objLogFile.Error(ex.Message);
                 m_objLogFile.Error(ex.StackTrace);
+                throw;
             }
         }
 
