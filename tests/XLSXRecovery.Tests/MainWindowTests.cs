@@ -135,14 +135,19 @@ namespace XLSXRecovery.Tests
 
         void Load(FrmMain p_frm, int p_intValue = 42)
         {
-            m_queFiles.Enqueue(Workbook.Save(m_strFolder,
+            m_queFiles.Enqueue(Book(p_intValue));
+            Click(p_frm, "toolStripBtn_Load");
+            WaitFor(() => Tabs(p_frm).TabPages.Count == 2 && m_lstShown.Contains(Messages.SHEET_CONTAINS_CHART));
+        }
+
+        string Book(int p_intValue = 42)
+        {
+            return Workbook.Save(m_strFolder,
                 Workbook.Entry("xl/workbook.xml", Workbook.SheetNames),
                 Workbook.Entry("xl/sharedStrings.xml", "<sst><si><t>Item</t></si></sst>"),
                 Workbook.Entry("xl/worksheets/sheet1.xml", Workbook.Sheet("<row r=\"1\"><c r=\"A1\" t=\"s\"><v>0</v></c><c r=\"B1\"><v>" + p_intValue + "</v></c></row>")),
                 Workbook.Entry("xl/worksheets/sheet2.xml", Workbook.Sheet("<row r=\"2\"><c r=\"A2\"><v>7</v></c></row>")),
-                Workbook.Entry("xl/charts/chart1.xml", "<c:chartSpace xmlns:c=\"urn:c\"><c:f>Budget!$B$1:$B$1</c:f></c:chartSpace>")));
-            Click(p_frm, "toolStripBtn_Load");
-            WaitFor(() => Tabs(p_frm).TabPages.Count == 2 && m_lstShown.Contains(Messages.SHEET_CONTAINS_CHART));
+                Workbook.Entry("xl/charts/chart1.xml", "<c:chartSpace xmlns:c=\"urn:c\"><c:f>Budget!$B$1:$B$1</c:f></c:chartSpace>"));
         }
 
         [Fact]
@@ -206,11 +211,22 @@ namespace XLSXRecovery.Tests
         }
 
         [Fact]
-        public void LoadOfAFileWithNoSheetsSaysSoAndLeavesExportOff()
+        public void LoadWaitsForTheReadThatRunsAndSaysWhenNoSheetIsRecovered()
         {
             WithMainWindow(frm =>
             {
-                Load(frm);
+                // The second click comes while the first read runs: it opens no dialog.
+                m_lstShown.Clear();
+                string strBook = Book();
+                m_queFiles.Enqueue(strBook);
+                m_queFiles.Enqueue(strBook);
+                Button(frm, "toolStripBtn_Load").PerformClick();
+                Button(frm, "toolStripBtn_Load").PerformClick();
+                WaitFor(() => Tabs(frm).TabPages.Count == 2 && m_lstShown.Contains(Messages.SHEET_CONTAINS_CHART));
+                Assert.Single(m_queFiles);
+                Assert.Equal(new[] { Messages.SCAN_COMPLETE, Messages.SHEET_CONTAINS_CHART }, m_lstShown);
+
+                m_queFiles.Clear();
                 m_lstShown.Clear();
                 string strBroken = Path.Combine(m_strFolder, "Broken.xlsx");
                 File.WriteAllText(strBroken, "not a workbook");

@@ -334,6 +334,10 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryUI
         {
             try
             {
+                // While a read runs, its progress window is shown modelessly and the toolbar stays
+                // live: Load waits for it, so two reads never share the temp folder and fields.
+                if (m_objBackGrnWrk != null && m_objBackGrnWrk.IsBusy)
+                    return;
                 m_objLogFile.Info("***********************************************************");
                 m_objLogFile.Info("Date         : " + DateTime.Now);
                 if (Browse())
@@ -656,6 +660,9 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryUI
             string strFilePath = string.Empty;
             try
             {
+                // Export too waits for a read that is still running.
+                if (m_objBackGrnWrk != null && m_objBackGrnWrk.IsBusy)
+                    return;
                 FolderBrowserDialog fbdBrowse = new FolderBrowserDialog();
                 if (fbdBrowse.ShowDialog() == DialogResult.OK)
                 {
