@@ -46,12 +46,11 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryUI
             m_strXLSXFilePath = string.Empty;
             m_strFileName = string.Empty;
             InitializeComponent();
-            // The order matters here: the splash blocks the UI thread for three seconds, and
-            // logging is configured only after it, so an error logged by the splash is written
-            // before log4net has read its configuration.
+            // The order matters here: logging is configured first, so an error that the splash
+            // (which blocks the UI thread for three seconds) logs is written.
+            log4net.Config.XmlConfigurator.Configure();
             CheckPreRequisites();
             this.doSplash();
-            log4net.Config.XmlConfigurator.Configure();
             ConfigurationManager.ReadConfigFile();
             Init();
         }
