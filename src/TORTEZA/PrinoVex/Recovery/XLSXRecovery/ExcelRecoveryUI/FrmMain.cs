@@ -383,9 +383,14 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryUI
                         // Tabs are cleared before the read starts, so a failed read leaves no tabs
                         // from the previous file on screen. The focus leaves their grids first, and
                         // the old sheet names go, so no old tab's chart notice shows while they are cleared.
+                        // The cleared tabs and their grids are then disposed.
                         tabControl.Focus();
                         m_dicSheetNames = null;
+                        TabPage[] arrOldPages = new TabPage[tabControl.TabPages.Count];
+                        ((System.Collections.ICollection)tabControl.TabPages).CopyTo(arrOldPages, 0);
                         tabControl.TabPages.Clear();
+                        foreach (TabPage objOldPage in arrOldPages)
+                            objOldPage.Dispose();
                         m_objFrmPrg.Show();
                         m_objBackGrnWrk.RunWorkerAsync();
                     }
