@@ -68,7 +68,6 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 		/// <summary>
 		/// Constructor
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public XL2007()
 		{
 			
@@ -88,7 +87,6 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 		/// This function reads the .xlsx file provided into the memory
 		/// </summary>
 		/// <param name="p_strXLSXPath"></param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void ReadFile(string p_strXLSXPath,string p_strTempPath)
 		{
 			m_strTempPath = p_strTempPath;
@@ -199,7 +197,6 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 		/// This function saves the read file into the specified path
 		/// </summary>
 		/// <param name="p_strDestination"></param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void Save(string p_strDestination)
 		{
 			if (m_LstCharts != null)
@@ -248,7 +245,6 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 		/// </summary>
 		/// <param name="p_arrDataTables"></param>
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void GetDataToDisplay(out System.Data.DataTable[] p_arrDataTables, ref Dictionary <string,bool> p_dicSheetNames)
 		{
 
@@ -408,7 +404,6 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 		/// </summary>
 		/// <param name="p_strSheetName"></param>
 		/// <returns></returns>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private bool IsChartPresent(ref string p_strSheetName)
 		{
 			bool bIsChartPresent = false;
@@ -470,7 +465,6 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 		/// Orders the worksheet files as workbook.xml lists their sheets, through the workbook's relationships;
 		/// files that no sheet refers to come after them, in name order.
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private int CompareWorksheetFiles(FileInfo p_objFile1, FileInfo p_objFile2)
 		{
 			int intPos1 = m_strLstSheetPaths.IndexOf(m_strTempPath + "\\xl\\worksheets\\" + p_objFile1.Name);
@@ -490,7 +484,6 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 		/// </summary>
 		/// <param name="iColNo"></param>
 		/// <returns></returns>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private int GetIntColNo(string p_strColNo)
 		{
 			int intGetIntColNo = 0;
@@ -519,7 +512,6 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 		/// This function reads the work book.xml which contains the sheet names and defined names
 		/// </summary>
 		/// <param name="p_strWorkBookXmlPath"></param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ReadWorkBook_xml(ref string p_strWorkBookXmlPath)
 		{
 			XmlTextReader objReader = null;
@@ -610,7 +602,6 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 		/// </summary>
 		/// <param name="p_strDrawingRelsPath"></param>
 		/// <param name="p_intIndex"></param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ReadDrawing_xml_rels(ref string p_strDrawingRelsPath, int p_intIndex)
 		{
 			XmlTextReader objReader = null;
@@ -669,7 +660,6 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 		/// reads the charts in all the sheets and writes it
 		/// </summary>
 		/// <param name="p_objWorkBook"></param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ReadAndWriteCharts(ref Workbook p_objWorkBook)
 		{
 			string strPath = m_strTempPath + "\\xl\\charts";
@@ -1123,7 +1113,6 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 		/// <param name="p_stralnTagPresent"></param>
 		/// <param name="p_strRadarStyle"></param>
 		/// <returns></returns>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private XlChartType GetChartType(ref string p_strChartName, ref string p_strBarDirVal, ref string p_strGrpVal,
 											ref string p_strShapeVal, ref string p_strMarkerVal, ref string p_strExplosionVal,
 											ref string p_strPieTypeVal, ref string p_strScatterStyleVal, ref string p_strSymbolVal,
@@ -1334,7 +1323,6 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 		/// <param name="p_objWorkSheet"></param>
 		/// <param name="p_strPath"></param>
 		/// <param name="p_strArrTables"></param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ReadAndWriteTables(ref Worksheet p_objWorkSheet, ref List<string> p_strLstTables)
 		{
 			try
@@ -1403,7 +1391,6 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 		/// <param name="objWorkBook"></param>
 		/// <param name="strWorkBookName"></param>
 		/// <param name="strPath"></param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ReadAndWriteWorkSheets(ref Workbook p_objWorkBook, ref Worksheet p_objWorkSheet)
 		{
 			FileInfo[] arrWorksheets = null;
@@ -1672,7 +1659,6 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 			p_objWorkSheet = null;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void CreateDefinedNames(ref Workbook p_objWorkBook, ref Worksheet p_objWorkSheet)
 		{
 			try
@@ -1695,7 +1681,6 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 			}
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ReadAndWritePictures(ref Workbook p_objWorkBook)
 		 {
 			Worksheet objSheet = null;
@@ -1734,7 +1719,6 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 		/// </summary>
 		/// <param name="f_dicFormulas"></param>
 		/// <param name="p_objWorkSheet"></param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void InsertFormulasInSheet(ref Dictionary<string, string> f_dicFormulas, ref Worksheet p_objWorkSheet)
 		{
 			try
@@ -1764,7 +1748,6 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 		/// sharedstrings file, worksheets and stylesheet
 		/// </summary>
 		/// <param name="strRelsFilePath"></param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ReadWorkbook_xml_rels(ref string p_strRelsFilePath)
 		{
 			string strId = string.Empty;
@@ -1802,7 +1785,6 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 		/// all the references from the worksheet .xml file to all the other files are added to this rels file
 		/// </summary>
 		/// <param name="strRelsPath"></param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ReadSheet_Xml_RelsFile(ref string p_strRelsPath)
 		{
 			XmlTextReader objReader = new XmlTextReader(p_strRelsPath);
@@ -1831,7 +1813,6 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 		/// This function reads the strings from the shared strings file and stores it in a dictionary
 		/// </summary>
 		/// <param name="p_strSharedStrFilePath"></param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ReadSharedStrings_xml(ref string p_strSharedStrFilePath)
 		{
 			int iCounter = 0;
@@ -1880,7 +1861,6 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 		/// </summary>
 		/// <param name="compressedFileData"></param>
 		/// <returns></returns>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void DecompressFileData(byte[] p_byteCompressedFileData, ref byte[] p_byteDecompressedFileData,
 			int p_intUncompressSize, int p_intCompressedSize)
 		{
@@ -1902,7 +1882,6 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 		/// get the signature
 		/// </summary>
 		/// <param name="binRead"></param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void GetNextLocalHeaderSignaturePosition(ref BinaryReader p_objBinaryReader)
 		{
 			int intSig = 0;
@@ -1933,7 +1912,6 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 		/// This function creates the folders and files required for the Excel 2007 type format (.xlsx)
 		/// </summary>
 		/// <param name="strFileName"></param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void CreateFilesAndFolders(string p_strFileName, string p_strTempPath, ref byte[] p_byteData)
 		{
 			string strDirPath = p_strTempPath;
