@@ -102,14 +102,7 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    public interface _Worksheet
-    {
-        string Name { get; set; }
-        object ChartObjects(object Index);
-        Range get_Range(object Cell1, object Cell2);
-    }
-
-    public class Worksheet : _Worksheet
+    public class Worksheet
     {
         private readonly Sheets m_objSheets;
         private readonly ChartObjects m_objChartObjects = new ChartObjects();
@@ -174,10 +167,10 @@ namespace Microsoft.Office.Interop.Excel
 
     public class ChartObject
     {
-        public _Chart Chart = new _Chart();
+        public Chart Chart = new Chart();
     }
 
-    public class _Chart
+    public class Chart
     {
         private readonly Dictionary<string, Axis> m_dicAxes = new Dictionary<string, Axis>();
         public XlChartType ChartType { get; set; }

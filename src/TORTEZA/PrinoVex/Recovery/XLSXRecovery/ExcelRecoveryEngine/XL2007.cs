@@ -785,7 +785,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 													strRangeOne = strTempOne.Remove(strTempOne.IndexOf('!'));
 													if (strRangeOne.Contains("'"))
 														strRangeOne = strRangeOne.Replace("'", "");
-													if (((_Worksheet)objOfficeWorksheet).Name != strRangeOne)
+													if (objOfficeWorksheet.Name != strRangeOne)
 													{
 														
 														string strRangeId = string.Empty;
@@ -795,7 +795,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 													}
 													
 													
-													objOfficeChartObjects = (Microsoft.Office.Interop.Excel.ChartObjects)((_Worksheet)objOfficeWorksheet).ChartObjects(m_objMissing);
+													objOfficeChartObjects = (Microsoft.Office.Interop.Excel.ChartObjects)objOfficeWorksheet.ChartObjects(m_objMissing);
 													
 													objOfficeChartObject = objOfficeChartObjects.Add(300, dblTop, 300, 300);
 													 
@@ -812,13 +812,13 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 													Range objRange2;
 													if (objOfficeDestWorkSheet == null)
 													{
-														objRange1 = ((_Worksheet)objOfficeWorksheet).get_Range((object)strRangeTwo, m_objMissing);
-														objRange2 = ((_Worksheet)objOfficeWorksheet).get_Range((object)strTemp, m_objMissing);
+														objRange1 = objOfficeWorksheet.get_Range(strRangeTwo, m_objMissing);
+														objRange2 = objOfficeWorksheet.get_Range(strTemp, m_objMissing);
 													}
 													else
 													{
-														objRange1 = ((_Worksheet)objOfficeDestWorkSheet).get_Range((object)strRangeTwo, m_objMissing);
-														objRange2 = ((_Worksheet)objOfficeDestWorkSheet).get_Range((object)strTemp, m_objMissing);
+														objRange1 = objOfficeDestWorkSheet.get_Range(strRangeTwo, m_objMissing);
+														objRange2 = objOfficeDestWorkSheet.get_Range(strTemp, m_objMissing);
 													}
 														
 													if (objRange1.Column < objRange2.Column)
@@ -1005,16 +1005,16 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 
 								
 
-								((_Chart)objOfficeChartObject.Chart).ChartType = typeChart;
+								objOfficeChartObject.Chart.ChartType = typeChart;
 								
 								Range objDataRange;
 								if (objOfficeDestWorkSheet == null)
-									objDataRange = ((_Worksheet)objOfficeWorksheet).get_Range((object)strTemp, (object)strRangeOne);
+									objDataRange = objOfficeWorksheet.get_Range(strTemp, strRangeOne);
 								else
-									objDataRange = ((_Worksheet)objOfficeDestWorkSheet).get_Range((object)strTemp, (object)strRangeOne);
+									objDataRange = objOfficeDestWorkSheet.get_Range(strTemp, strRangeOne);
 								
 								Microsoft.Office.Interop.Excel.Axis catAxis;
-								catAxis = (Microsoft.Office.Interop.Excel.Axis)((_Chart)objOfficeChartObject.Chart).Axes(
+								catAxis = (Microsoft.Office.Interop.Excel.Axis)objOfficeChartObject.Chart.Axes(
 												XlAxisType.xlCategory, XlAxisGroup.xlPrimary);
 								if (intCatSkip != 0)
 									catAxis.TickMarkSpacing = intCatSkip;
@@ -1025,7 +1025,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 
 
 								Microsoft.Office.Interop.Excel.Axis valusAxis;
-								valusAxis = (Microsoft.Office.Interop.Excel.Axis)((_Chart)objOfficeChartObject.Chart).Axes(
+								valusAxis = (Microsoft.Office.Interop.Excel.Axis)objOfficeChartObject.Chart.Axes(
 												XlAxisType.xlValue, XlAxisGroup.xlPrimary);
 
 								if (dblMaxValue != 0)
@@ -1050,7 +1050,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 								
 
 								
-								((_Chart)objOfficeChartObject.Chart).SetSourceData(objDataRange, m_objMissing);
+								objOfficeChartObject.Chart.SetSourceData(objDataRange, m_objMissing);
 								
 
 								objReader.Close();
