@@ -114,8 +114,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 						intUncompSize = binRead.ReadInt32();
 						shrFileName = binRead.ReadInt16();
 						shrFileExtra = binRead.ReadInt16();
-						byte[] byteFileName = new byte[shrFileName];
-						byteFileName = binRead.ReadBytes(shrFileName);
+						byte[] byteFileName = binRead.ReadBytes(shrFileName);
 						strFileName = Encoding.UTF8.GetString(byteFileName);
 
 						if (strFileName == "xl/_rels/workbook.xml.rels"
@@ -304,12 +303,10 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 
 										if ((WorksheetXmlReader.Name == "c") && WorksheetXmlReader.NodeType != XmlNodeType.EndElement)
 										{
-											strCellNo = string.Empty;
 											strCellNo = WorksheetXmlReader.GetAttribute("r");
 										
 											strAttrType = WorksheetXmlReader.GetAttribute("t");
 
-											strAlphaCol = string.Empty;
 											strAlphaCol = strCellNo.Replace(strRowNo, "");
 											iColNo = GetIntColNo(strAlphaCol);
 
@@ -331,8 +328,6 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 											//code to add the columns
 											if (p_arrDataTables[iArrayIndex].Columns.Count < iColNo)
 											{
-												int intCol = p_arrDataTables[iArrayIndex].Columns.Count;
-												
 												int intNumCols = iColNo - p_arrDataTables[iArrayIndex].Columns.Count;
 												for (int j = 0; j < intNumCols; j++)
 												{
@@ -721,7 +716,6 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 							objOfficeWorksheet = (Worksheet)p_objWorkBook.Sheets[m_LstCharts[intLoop].Key];
 							bool bIntChart = true;
 
-							strTemp = string.Empty;
 							objOfficeDestWorkSheet = null;
 							strChartName = string.Empty;
 							strBarDirVal = string.Empty;
@@ -837,7 +831,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 													Marshal.ReleaseComObject(objRange1);
 													objRange1 = null;
 													Marshal.ReleaseComObject(objRange2);
-													objRange1 = null;
+													objRange2 = null;
 												}
 												else
 												{
@@ -1351,7 +1345,6 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 									{
 										strName = objReader.GetAttribute("name");
 										strRef = objReader.GetAttribute("ref");
-										string strDisName = objReader.GetAttribute("displayName");
 									}
 									if (objReader.Name == "tableStyleInfo")
 										strStyle = objReader.GetAttribute("name");
@@ -1449,9 +1442,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 							while (WorksheetXmlReader.Read())
 							{
 
-								XmlNodeType xmlType = WorksheetXmlReader.NodeType;
-
-								if (!(xmlType == XmlNodeType.EndElement))
+								if (WorksheetXmlReader.NodeType != XmlNodeType.EndElement)
 								{
 									if (WorksheetXmlReader.Name == "c")
 									{
@@ -1461,8 +1452,6 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 												break;
 											if (WorksheetXmlReader.Name == "c")
 											{
-												strRangeRef = string.Empty;
-												strAttrType = null;
 												strRangeRef = WorksheetXmlReader.GetAttribute("r");
 												strAttrType = WorksheetXmlReader.GetAttribute("t");
 											}
