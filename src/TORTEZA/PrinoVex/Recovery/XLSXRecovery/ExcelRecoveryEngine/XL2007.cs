@@ -33,7 +33,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 		private List<string> m_strLstSheetNames;
 		//the worksheet file of each sheet, in the order of m_strLstSheetNames
 		private List<string> m_strLstSheetPaths;
-		private Dictionary<string, string> m_dicSheetNmId;
+		private Dictionary<string, string> m_dicSheetNmIndex;
 
 
 		//added for the charts
@@ -93,8 +93,8 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 			int sig;
 			int intCompSize = 0;
 			int intUncompSize;
-			short shrFileName;
-			short shrFileExtra;
+			short shrFileNameLength;
+			short shrExtraFieldLength;
 			string strFileName = string.Empty;
 
 			BinaryReader binRead = null;
@@ -112,9 +112,9 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 						binRead.BaseStream.Seek(14, SeekOrigin.Current);
 						intCompSize = binRead.ReadInt32();
 						intUncompSize = binRead.ReadInt32();
-						shrFileName = binRead.ReadInt16();
-						shrFileExtra = binRead.ReadInt16();
-						byte[] byteFileName = binRead.ReadBytes(shrFileName);
+						shrFileNameLength = binRead.ReadInt16();
+						shrExtraFieldLength = binRead.ReadInt16();
+						byte[] byteFileName = binRead.ReadBytes(shrFileNameLength);
 						strFileName = Encoding.UTF8.GetString(byteFileName);
 
 						if (strFileName == "xl/_rels/workbook.xml.rels"
@@ -129,8 +129,8 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 						{
 							if (intCompSize > 0)
 							{
-								if (shrFileExtra > 0)
-									binRead.BaseStream.Seek(shrFileExtra, SeekOrigin.Current);
+								if (shrExtraFieldLength > 0)
+									binRead.BaseStream.Seek(shrExtraFieldLength, SeekOrigin.Current);
 
 								byte[] bytecompressedFileData;
 								bytecompressedFileData = binRead.ReadBytes(intCompSize);
@@ -147,8 +147,8 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 						}
 						else
 						{
-							if (shrFileExtra > 0)
-								binRead.BaseStream.Seek(shrFileExtra, SeekOrigin.Current);
+							if (shrExtraFieldLength > 0)
+								binRead.BaseStream.Seek(shrExtraFieldLength, SeekOrigin.Current);
 
 							if (intCompSize > 0)
 								binRead.BaseStream.Seek(intCompSize, SeekOrigin.Current);
@@ -257,7 +257,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 			string strAlphaCol = string.Empty;
 			int iColNo = 0;
 			string strRowNo = string.Empty;
-			string strRowText = string.Empty;
+			string strSheetName = string.Empty;
 			string strCellText = string.Empty;
 			string strColumnName = string.Empty;
 			string strColumnPrefix = string.Empty;
@@ -376,9 +376,9 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 
 						WorksheetXmlReader.Close();
 						//Add the sheet Names to the Dictionary
-						strRowText = m_strLstSheetNames[iArrayIndex];
-						bool bIsChartPresent = IsChartPresent(ref strRowText);
-						p_dicSheetNames.Add(strRowText, bIsChartPresent);
+						strSheetName = m_strLstSheetNames[iArrayIndex];
+						bool bIsChartPresent = IsChartPresent(ref strSheetName);
+						p_dicSheetNames.Add(strSheetName, bIsChartPresent);
 
 						iArrayIndex++;
 					}
@@ -517,9 +517,9 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 
 			try
 			{
-				if (m_dicSheetNmId == null)
-					m_dicSheetNmId = new Dictionary<string, string>();
-				m_dicSheetNmId.Clear();
+				if (m_dicSheetNmIndex == null)
+					m_dicSheetNmIndex = new Dictionary<string, string>();
+				m_dicSheetNmIndex.Clear();
 
 				if (m_strLstSheetNames == null)
 					m_strLstSheetNames = new List<string>();
@@ -542,7 +542,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 						strSheetName = objReader.GetAttribute("name");
 						m_strLstSheetNames.Add(strSheetName);
 						//the sheet's place among the sheets, which is its index in the rebuilt workbook; its sheetId need not be
-						m_dicSheetNmId.Add(strSheetName, m_strLstSheetNames.Count.ToString());
+						m_dicSheetNmIndex.Add(strSheetName, m_strLstSheetNames.Count.ToString());
 						string strSheetPath;
 						m_dicIdTargetRels.TryGetValue(objReader.GetAttribute("r:id") ?? string.Empty, out strSheetPath);
 						m_strLstSheetPaths.Add(strSheetPath);
@@ -782,10 +782,10 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 													if (objOfficeWorksheet.Name != strRangeOne)
 													{
 														
-														string strRangeId = string.Empty;
-														m_dicSheetNmId.TryGetValue(strRangeOne, out strRangeId);
+														string strRangeIndex = string.Empty;
+														m_dicSheetNmIndex.TryGetValue(strRangeOne, out strRangeIndex);
 														
-														objOfficeDestWorkSheet = (Worksheet)p_objWorkBook.Sheets[Convert.ToInt32(strRangeId)];
+														objOfficeDestWorkSheet = (Worksheet)p_objWorkBook.Sheets[Convert.ToInt32(strRangeIndex)];
 													}
 													
 													
@@ -1018,27 +1018,27 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 									catAxis.ReversePlotOrder = true;
 
 
-								Microsoft.Office.Interop.Excel.Axis valusAxis;
-								valusAxis = (Microsoft.Office.Interop.Excel.Axis)objOfficeChartObject.Chart.Axes(
+								Microsoft.Office.Interop.Excel.Axis valAxis;
+								valAxis = (Microsoft.Office.Interop.Excel.Axis)objOfficeChartObject.Chart.Axes(
 												XlAxisType.xlValue, XlAxisGroup.xlPrimary);
 
 								if (dblMaxValue != 0)
-									valusAxis.MaximumScale = dblMaxValue;
+									valAxis.MaximumScale = dblMaxValue;
 
 								if (dblMinValue != 0)
-									valusAxis.MinimumScale = dblMinValue;
+									valAxis.MinimumScale = dblMinValue;
 
 								if (dblMajor != 0)
-									valusAxis.MajorUnit = dblMajor;
+									valAxis.MajorUnit = dblMajor;
 
 								if (dblMinor != 0)
-									valusAxis.MinorUnit = dblMinor;
+									valAxis.MinorUnit = dblMinor;
 
 								if (strAxisOrient == "maxMin")
-									valusAxis.ReversePlotOrder = true;
+									valAxis.ReversePlotOrder = true;
 
 								if (dblLogBase != 0)
-									valusAxis.LogBase = dblLogBase;
+									valAxis.LogBase = dblLogBase;
 
 
 								
@@ -1417,11 +1417,11 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 					intWritenSheets = p_objWorkBook.Sheets.Count;
 
 
-					foreach (FileInfo arrWorksheet in arrWorksheets)
+					foreach (FileInfo fileinfo in arrWorksheets)
 					{
 						//get the proper id and name of the sheet from the Dictionary
 						//if rel for this file exists then get the rel
-						string strSheetRelPath = this.m_strTempPath + "\\xl\\worksheets\\_rels\\" + arrWorksheet.Name + ".rels";
+						string strSheetRelPath = this.m_strTempPath + "\\xl\\worksheets\\_rels\\" + fileinfo.Name + ".rels";
 						if (File.Exists(strSheetRelPath))
 						{
 							if (m_dicSheetRels == null)
@@ -1431,7 +1431,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 							ReadSheet_Xml_RelsFile(ref strSheetRelPath);
 						}
 
-						WorksheetXmlReader = new XmlTextReader(arrWorksheet.FullName);
+						WorksheetXmlReader = new XmlTextReader(fileinfo.FullName);
 						WorksheetXmlReader.XmlResolver = null;
 						try
 						{
@@ -1469,13 +1469,13 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 												}
 												else if (strFType != null && strFType == "dataTable")
 												{
-													string StrRange = WorksheetXmlReader.GetAttribute("ref");
+													string strRange = WorksheetXmlReader.GetAttribute("ref");
 													string strRange1 = WorksheetXmlReader.GetAttribute("r1");
 													string strRange2 = WorksheetXmlReader.GetAttribute("r2");
 
 													strFormula = "=TABLE(" + strRange1 + "," + strRange2 + ")";
 													if (dicFormulas == null) dicFormulas = new Dictionary<string, string>();
-													dicFormulas.Add(StrRange, strFormula);
+													dicFormulas.Add(strRange, strFormula);
 												}
 												else if(strFormula!="")
 												{
