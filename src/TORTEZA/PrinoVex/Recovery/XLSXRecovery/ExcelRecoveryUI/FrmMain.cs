@@ -61,7 +61,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryUI
             {
                 Util.CheckPrerequisite(new Requisite() { OfficeUpgrade = true }, false);
             }
-            catch (Exception ex)
+            catch (Exception)
             { }
         }
         #endregion
@@ -131,7 +131,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryUI
                 p_objDataGrd.Show();
                 p_objDataGrd.Refresh();
             }
-            catch (Exception oExc)
+            catch (Exception)
             {
             }
         }
@@ -212,12 +212,12 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryUI
         /// This Method displays the Sheets and Tab
         /// </summary>
         /// <param name="f_arrDataTables">array of data table</param>
-        /// <param name="m_dicSheetNames">contains the sheet names</param>
-        private void PreviewSheets(ref DataTable[] f_arrDataTables, ref Dictionary<string, bool> m_dicSheetNames)
+        /// <param name="p_dicSheetNames">contains the sheet names</param>
+        private void PreviewSheets(ref DataTable[] f_arrDataTables, ref Dictionary<string, bool> p_dicSheetNames)
         {
             try
             {
-                Dictionary<string, bool>.Enumerator enumSheetName = m_dicSheetNames.GetEnumerator();
+                Dictionary<string, bool>.Enumerator enumSheetName = p_dicSheetNames.GetEnumerator();
                 tabControl.TabPages.Clear();
                 // Each pass advances the sheet-name enumerator once, so tab i takes the i-th key
                 // of the dictionary; this relies on the dictionary holding its names in the same
@@ -237,7 +237,6 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryUI
                         int intRemSize = 16 - intCount;
                         for (int j = 0; j < intRemSize; j++)
                         {
-                            intCount++;
                             f_arrDataTables[i].Rows.Add();
                         }
                     }
@@ -314,7 +313,6 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryUI
                         oTxtReader.XmlResolver = null;
                         while (oTxtReader.Read())
                         {
-                            XmlNodeType objType = oTxtReader.NodeType;
                         }
                     }
                 }
@@ -627,7 +625,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryUI
                 f_objDataGridView.AutoResizeRowHeadersWidth(DataGridViewRowHeadersWidthSizeMode.AutoSizeToAllHeaders);
                 tabControl.TabPages[0].Controls.Add(f_objDataGridView);
             }
-            catch (Exception ex)
+            catch (Exception)
             { }
         }
 
@@ -659,7 +657,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryUI
                     return;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             { }
             string strFilePath = string.Empty;
             try
@@ -700,10 +698,8 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryUI
                     {
                         m_objFrmPrg.Dispose();
                     }
-                    m_objFrmPrg = null;
                     m_objFrmPrg = new FrmProgress();
                     m_objFrmPrg.Text = "Saving";
-                    m_blReading = false;
                     m_objFrmPrg.ShowDialog();
                 }
             }
