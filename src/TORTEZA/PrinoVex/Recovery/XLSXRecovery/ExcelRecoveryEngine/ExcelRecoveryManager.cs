@@ -10,7 +10,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 		/// <summary>
 		/// Tells whether the file exists.
 		/// </summary>
-		public bool FileExits(string p_strPath)
+		public bool FileExists(string p_strPath)
 		{
 			return File.Exists(p_strPath);
 		}

@@ -165,9 +165,9 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryUI
                 }
                 System.IO.Directory.CreateDirectory(m_strTempPath);
                 ExcelRecoveryManager xlRecovery = new ExcelRecoveryEngine.ExcelRecoveryManager();
-                if (!xlRecovery.FileExits(m_strXLSXFilePath))
+                if (!xlRecovery.FileExists(m_strXLSXFilePath))
                 {
-                    Util.ShowAlert(ConfigurationManager.Title, Messages.FILE_NOT_EXITS);
+                    Util.ShowAlert(ConfigurationManager.Title, Messages.FILE_NOT_EXISTS);
                 }
                 if (m_objIExcel == null)
                 {
@@ -345,10 +345,10 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryUI
                     // parts are never read as part of the new file.
                     if (DeleteTempFolder() && CreateTempFolder())
                     {
-                        if (!m_objRecManager.FileExits(m_strXLSXFilePath))
+                        if (!m_objRecManager.FileExists(m_strXLSXFilePath))
                         {
                             Util.ShowAlert(ConfigurationManager.Brand, ConfigurationManager.Title,
-                                Messages.FILE_NOT_EXITS, Choice.OK, IconType.ERROR);
+                                Messages.FILE_NOT_EXISTS, Choice.OK, IconType.ERROR);
                             return;
                         }
                         if (m_objIExcel != null)

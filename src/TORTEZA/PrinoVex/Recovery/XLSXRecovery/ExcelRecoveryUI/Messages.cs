@@ -5,7 +5,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryUI
     /// </summary>
     public static class Messages
     {
-        public const string FILE_NOT_EXITS = "The selected file does not exist. Please select an existing .xlsx file.";
+        public const string FILE_NOT_EXISTS = "The selected file does not exist. Please select an existing .xlsx file.";
         public const string SCAN_COMPLETE = "Scanning is complete. The recovered sheets are shown in the preview.";
         public const string SCAN_FAILED = "No sheet could be recovered from the selected file.";
         public const string SAVE_COMPLETE = "The recovered workbook has been saved.";
