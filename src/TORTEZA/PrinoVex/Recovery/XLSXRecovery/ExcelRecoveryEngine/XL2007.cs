@@ -107,7 +107,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 				{
 					sig = binRead.ReadInt32();
 
-					if (sig == 67324752)  // 0x04034b50, local file header signature
+					if (sig == 0x04034b50)  // local file header signature
 					{
 						binRead.BaseStream.Seek(14, SeekOrigin.Current);
 						intCompSize = binRead.ReadInt32();
@@ -154,7 +154,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 								binRead.BaseStream.Seek(intCompSize, SeekOrigin.Current);
 						}
 					}//go for next local file directory signature
-					else if (sig == 33639248)
+					else if (sig == 0x02014b50)  // central directory file header signature
 						break;
 					else
 					{
@@ -1880,7 +1880,7 @@ namespace TORTEZA.PrinoVex.Recovery.XLSXRecovery.ExcelRecoveryEngine
 				{
 					intSig = p_objBinaryReader.ReadInt32();
 
-					if ((intSig == 67324752) || (intSig == 33639248))// 0x04034b50, local file header signature
+					if ((intSig == 0x04034b50) || (intSig == 0x02014b50))// local file header or central directory file header signature
 					{
 						p_objBinaryReader.BaseStream.Seek(-4, SeekOrigin.Current);
 						break;
